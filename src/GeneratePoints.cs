@@ -151,7 +151,7 @@ public class GeneratePoints : MonoBehaviour
 				}
 			}
 		}
-		else if(selectedLevel >=2)
+		else if(selectedLevel == 2)
 		{
 			if(Global.deadCount >= 1)
 			{
@@ -178,7 +178,7 @@ public class GeneratePoints : MonoBehaviour
 				}
 			}
 		}
-		else if(selectedLevel == 4)
+		else if(selectedLevel == 9)
 		{
 			if(Global.deadCount >= 1)
 			{

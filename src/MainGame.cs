@@ -26,6 +26,7 @@ public class MainGame : MonoBehaviour
 	void Start ()
 	{
 		gunHanddler = GameObject.Find("Player").GetComponent<GunHanddle>();
+		inputControler = GameObject.Find("Player").GetComponent<FPSInputController>();
 		selectedLevel = PlayerPrefs.GetInt("selectedLevel",1);
 	}
 	
@@ -36,8 +37,8 @@ public class MainGame : MonoBehaviour
 		// frame.
 		if(isPause )
 		{
-			// Runs on every OnGUI call while paused. Update's Escape handler restores the guns and
-			// radar.
+			// Runs on every OnGUI call while paused. Resume and Escape restore the guns, radar and
+			// controls.
 			gunHanddler.HideAllGuns();
 			redar.enabled = false;
 			GUI.DrawTexture(new Rect (new Rect(0,0,Screen.width,Screen.height)),buttonPause);
@@ -45,6 +46,8 @@ public class MainGame : MonoBehaviour
 			if(GUI.Button(new Rect(Screen.width*0.1f,Screen.height*0.5f,Screen.width*0.2f,Screen.height*0.2f),string.Empty,skin.customStyles[5]))
 			{
 				print("Resume...");			
+				Unpause();
+				return;
 			}
 			
 			if(GUI.Button(new Rect(Screen.width*0.4f,Screen.height*0.5f,Screen.width*0.2f,Screen.height*0.2f),string.Empty,skin.customStyles[1]))
@@ -145,6 +148,7 @@ public class MainGame : MonoBehaviour
 			{
 				print("Main Menu...");
 				
+				Global.isSucess = false;
 				Application.LoadLevel(0);
 				
 			}
@@ -187,9 +191,7 @@ public class MainGame : MonoBehaviour
 			}
 			else if(isPause == true)
 			{
-				isPause = false;
-				gunHanddler.showGuns();
-				redar.enabled = true;
+				Unpause();
 			}
 		}
 		
@@ -197,6 +199,14 @@ public class MainGame : MonoBehaviour
 		checkDeath();
 		
 		
+	}
+	
+	void Unpause()
+	{
+		isPause = false;
+		gunHanddler.showGuns();
+		redar.enabled = true;
+		inputControler.enabled = true;
 	}
 	
 	void  Load ()
