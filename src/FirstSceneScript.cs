@@ -60,7 +60,7 @@ public class FirstSceneScript : MonoBehaviour
 		// Drawn after the menu buttons so the box and its buttons appear over them.
 		if(isExit)
 		{
-			GUI.DrawTexture(new Rect(Screen.width*0.25f,Screen.width*0.14f,Screen.width*0.5f,Screen.height*0.44f),btnExit);
+			GUI.DrawTexture(new Rect(Screen.width*0.25f,Screen.height*0.14f,Screen.width*0.5f,Screen.height*0.44f),btnExit);
 			if(GUI.Button(new Rect(Screen.width*0.21f,Screen.height*0.37f,Screen.width*0.2f,Screen.height*0.2f),string.Empty,skin.customStyles[3]))
 			{
 				Application.Quit();

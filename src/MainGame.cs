@@ -135,11 +135,11 @@ public class MainGame : MonoBehaviour
 				Global.isSucess = false;
 				redar.enabled = true;
 				AttackOnPlayer.attack = false;
-				// The next level is the current one plus one, and unlockLevel gets the same value.
-				// Clearing level 3, for example, stores 4 in both.
+				// unlockLevel rises to the next level, never falls.
 				PlayerPrefs.SetInt("selectedLevel", selectedLevel+1);
 				PlayerPrefs.Save();
-				PlayerPrefs.SetInt("unlockLevel", selectedLevel+1);
+				if(PlayerPrefs.GetInt("unlockLevel",1) <= selectedLevel)
+					PlayerPrefs.SetInt("unlockLevel", selectedLevel+1);
 				PlayerPrefs.Save();
 				Application.LoadLevel(1);
 			}

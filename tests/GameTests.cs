@@ -190,8 +190,8 @@ public class GameTests
 		Assert.Equal(0, Engine.scene);
 	}
 
-	[Fact]
-	public void H10_the_cleared_screen_restarts_goes_to_the_menu_or_opens_the_next_level()
+	[Theory, InlineData(1, 2), InlineData(3, 3)]
+	public void H10_the_cleared_screen_restarts_goes_to_the_menu_or_opens_the_next_level(int unlocked, int offered)
 	{
 		Hunt();
 		Shoot(Deer[0]);
@@ -202,11 +202,12 @@ public class GameTests
 		Assert.False(Global.isSucess);
 		Assert.Equal(0, Engine.scene);
 		Hunt();
+		PlayerPrefs.SetInt("unlockLevel", unlocked);
 		Shoot(Deer[0]);
 		Play("click 100 260", "");
 		Assert.Contains("StartActivityIndicator", output.ToString());
 		Assert.Equal(2, PlayerPrefs.GetInt("selectedLevel", 0));
-		Assert.Equal(2, GUI.drawn.Count(d => d.StartsWith("button level")));
+		Assert.Equal(offered, GUI.drawn.Count(d => d.StartsWith("button level")));
 	}
 
 	[Fact]

@@ -238,7 +238,7 @@ public class Camera : Behaviour { public float fieldOfView = 60; }
 public class Animation : Behaviour
 {
 	public AnimationClip clip;
-	public void Play() { } // no animation is played
+	public void Play() { }
 }
 
 public class SphereCollider : Component { public float radius = 0.5f; }
