@@ -41,28 +41,28 @@ public class GameTests
 	}
 
 	[Fact]
-	public void M1_launch_loads_an_ad_shows_it_and_loads_the_next()
+	public void launch_loads_an_ad_shows_it_and_loads_the_next()
 	{
 		Play("");
 		Assert.Matches("loadAd.*\n.*showAd.*\n.*loadAd", output.ToString());
 	}
 
 	[Fact]
-	public void M2_play_opens_the_level_select()
+	public void play_opens_the_level_select()
 	{
 		Play("click 330 150");
 		Assert.Equal(1, Engine.scene);
 	}
 
 	[Fact]
-	public void M3_more_games_opens_its_url()
+	public void more_games_opens_its_url()
 	{
 		Play("click 330 300");
 		Assert.Contains("OpenURL https://play.google.com/store/apps/details?id=com.example.moregames", output.ToString());
 	}
 
 	[Fact]
-	public void M4_escape_opens_the_quit_box_whose_buttons_close_it_or_quit()
+	public void escape_opens_the_quit_box_whose_buttons_close_it_or_quit()
 	{
 		Play("key Escape");
 		Assert.True(Drawn("texture quit box"));
@@ -73,7 +73,7 @@ public class GameTests
 	}
 
 	[Theory, InlineData(0, 1), InlineData(12, 10)]
-	public void L1_levels_up_to_the_unlocked_one_at_most_ten_and_the_pressed_one_starts(int unlocked, int offered)
+	public void levels_up_to_the_unlocked_one_at_most_ten_and_the_pressed_one_starts(int unlocked, int offered)
 	{
 		if (unlocked > 0) PlayerPrefs.SetInt("unlockLevel", unlocked);
 		Play("click 330 150", "");
@@ -84,7 +84,7 @@ public class GameTests
 	}
 
 	[Fact]
-	public void H1_a_drag_on_the_aim_area_turns_the_camera()
+	public void a_drag_on_the_aim_area_turns_the_camera()
 	{
 		Hunt();
 		Play("touch 400 200", "touch 500 240");
@@ -92,7 +92,7 @@ public class GameTests
 	}
 
 	[Fact]
-	public void H2_a_touch_on_the_move_area_walks_the_player_turned_by_its_yaw()
+	public void a_touch_on_the_move_area_walks_the_player_turned_by_its_yaw()
 	{
 		Hunt();
 		Play("touch 400 200", "touch 2200 200", "lift", "touch 100 100", "touch 100 220", "wait 1", "lift", "wait 1");
@@ -101,7 +101,7 @@ public class GameTests
 	}
 
 	[Fact]
-	public void H3_jump_lifts_the_player_and_it_lands_where_it_stood()
+	public void jump_lifts_the_player_and_it_lands_where_it_stood()
 	{
 		Hunt();
 		Play("hold Jump", "wait 0.1");
@@ -111,7 +111,7 @@ public class GameTests
 	}
 
 	[Fact]
-	public void H4_a_shot_kills_the_deer_in_the_line_of_fire_and_counts_it()
+	public void a_shot_kills_the_deer_in_the_line_of_fire_and_counts_it()
 	{
 		Hunt();
 		Play("click 650 300");
@@ -122,7 +122,7 @@ public class GameTests
 	}
 
 	[Fact]
-	public void H5_zoom_narrows_the_field_of_view_and_widens_it_back()
+	public void zoom_narrows_the_field_of_view_and_widens_it_back()
 	{
 		Hunt();
 		Play("touch 100 400", "lift");
@@ -132,7 +132,7 @@ public class GameTests
 	}
 
 	[Fact]
-	public void H6_deer_spawn_every_four_seconds_and_walk_but_not_while_paused()
+	public void deer_spawn_every_four_seconds_and_walk_but_not_while_paused()
 	{
 		Hunt();
 		Assert.Equal(25, Deer.Single().transform.position.z);
@@ -147,7 +147,7 @@ public class GameTests
 	}
 
 	[Theory, InlineData(1, 3), InlineData(2, 2), InlineData(8, 3), InlineData(9, 2), InlineData(10, 3)]
-	public void H7_the_kill_quota_of_each_level_stops_spawning_and_no_deer_left_clears_it(int level, int spawned)
+	public void the_kill_quota_of_each_level_stops_spawning_and_no_deer_left_clears_it(int level, int spawned)
 	{
 		Hunt(level);
 		Global.deadCount = 1;
@@ -159,7 +159,7 @@ public class GameTests
 	}
 
 	[Fact]
-	public void H8_a_deer_that_the_player_reaches_attacks_and_its_screen_restarts_or_goes_to_the_menu()
+	public void a_deer_that_the_player_reaches_attacks_and_its_screen_restarts_or_goes_to_the_menu()
 	{
 		Hunt();
 		Place(Deer[0], 8);
@@ -176,7 +176,7 @@ public class GameTests
 	}
 
 	[Fact]
-	public void H9_escape_pauses_and_resume_or_escape_brings_play_back()
+	public void escape_pauses_and_resume_or_escape_brings_play_back()
 	{
 		Hunt();
 		Play("key Escape");
@@ -191,7 +191,7 @@ public class GameTests
 	}
 
 	[Theory, InlineData(1, 2), InlineData(3, 3)]
-	public void H10_the_cleared_screen_restarts_goes_to_the_menu_or_opens_the_next_level(int unlocked, int offered)
+	public void the_cleared_screen_restarts_goes_to_the_menu_or_opens_the_next_level(int unlocked, int offered)
 	{
 		Hunt();
 		Shoot(Deer[0]);
@@ -211,7 +211,7 @@ public class GameTests
 	}
 
 	[Fact]
-	public void H11_the_radar_places_each_deer_in_range_by_its_offset_turned_with_the_player()
+	public void the_radar_places_each_deer_in_range_by_its_offset_turned_with_the_player()
 	{
 		Hunt();
 		Place(Deer[0], 30);
