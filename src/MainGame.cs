@@ -41,7 +41,7 @@ public class MainGame : MonoBehaviour
 			// controls.
 			gunHanddler.HideAllGuns();
 			redar.enabled = false;
-			GUI.DrawTexture(new Rect (new Rect(0,0,Screen.width,Screen.height)),buttonPause);
+			GUI.DrawTexture(new Rect(0,0,Screen.width,Screen.height),buttonPause);
 			
 			if(GUI.Button(new Rect(Screen.width*0.1f,Screen.height*0.5f,Screen.width*0.2f,Screen.height*0.2f),string.Empty,skin.customStyles[5]))
 			{
@@ -112,7 +112,7 @@ public class MainGame : MonoBehaviour
 			
 			redar.enabled = false;
 			
-			GUI.DrawTexture(new Rect (new Rect(0,0,Screen.width,Screen.height)),buttonCleared);
+			GUI.DrawTexture(new Rect(0,0,Screen.width,Screen.height),buttonCleared);
 			
 			if(GUI.Button(new Rect(Screen.width*0.4f,Screen.height*0.5f,Screen.width*0.2f,Screen.height*0.2f),string.Empty,skin.customStyles[1]))
 			{
