@@ -21,7 +21,7 @@ public class MainGame : MonoBehaviour
 	
 	GunHanddle gunHanddle;
 	FPSInputController inputControler;
-	bool isTrue;
+	bool isLoadingNextLevel;
 	// Use this for initialization
 	void Start ()
 	{
@@ -131,7 +131,7 @@ public class MainGame : MonoBehaviour
 				Load();
 				// Stops checkDeath from setting the win again before the scene change takes
 				// effect.
-				isTrue = true;
+				isLoadingNextLevel = true;
 				Global.isSucess = false;
 				redar.enabled = true;
 				AttackOnPlayer.attack = false;
@@ -160,8 +160,8 @@ public class MainGame : MonoBehaviour
 	
 	
 	/// <summary>
-	/// Sets the win whenever no object tagged "stag" remains, unless isTrue is set. Called every
-	/// frame from Update.
+	/// Sets the win whenever no object tagged "stag" remains, unless isLoadingNextLevel is set. Called
+	/// every frame from Update.
 	/// </summary>
 	void checkDeath()
 	{
@@ -170,7 +170,7 @@ public class MainGame : MonoBehaviour
 		if(tempObj.Length == 0)
 		{
 			{
-				if(isTrue == false)
+				if(isLoadingNextLevel == false)
 				{
 					Global.isSucess = true;
 				}else return;
