@@ -135,9 +135,9 @@ public class MainGame : MonoBehaviour
 				Global.isSucess = false;
 				redar.enabled = true;
 				AttackOnPlayer.attack = false;
-				// unlockLevel rises to the next level, never falls.
 				PlayerPrefs.SetInt("selectedLevel", selectedLevel+1);
 				PlayerPrefs.Save();
+				// unlockLevel rises to the next level, never falls.
 				if(PlayerPrefs.GetInt("unlockLevel",1) <= selectedLevel)
 					PlayerPrefs.SetInt("unlockLevel", selectedLevel+1);
 				PlayerPrefs.Save();
